@@ -153,8 +153,7 @@ public class LevelManagerScript : MonoBehaviour {
 
 		if (!surviveTimeDone) {
 			
-			// Strictly greater, so with a 60 s goal the mission is done at 61.
-			if (survivedTime > timeNeedToSurvive) {
+			if (survivedTime >= timeNeedToSurvive) {
 				surviveTimeDone = true;
 			} else {
 				surviveTimeDone = false;
