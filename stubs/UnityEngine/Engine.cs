@@ -8,7 +8,7 @@ using System.Reflection;
 namespace UnityEngine {
 
 	public static class Engine {
-		public const float frameTime = 0.02f;
+		const double frameTime = 0.02;
 
 		internal static readonly List<GameObject> scene = new List<GameObject> ();
 		internal static readonly List<AsyncOperation> loading = new List<AsyncOperation> ();
