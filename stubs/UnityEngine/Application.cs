@@ -33,7 +33,7 @@ namespace UnityEngine {
 		internal int frames;
 
 		public float progress {
-			get { return Math.Min (frames, 9) / 10f; }
+			get { return frames / 10f; }
 		}
 	}
 
