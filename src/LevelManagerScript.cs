@@ -103,9 +103,8 @@ public class LevelManagerScript : MonoBehaviour {
 
 			//vanish levelMissiomPannel
 
-			float deActivateLevelMissionPannel = 3.5f;
 			// The mission panel hides after 3.5 s of scaled time.
-			Invoke ("deactivateDescriptionLevel",deActivateLevelMissionPannel);
+			Invoke ("deactivateDescriptionLevel", 3.5f);
 		}
 
 	}

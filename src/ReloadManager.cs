@@ -80,8 +80,7 @@ public class ReloadManager : MonoBehaviour {
 		}
 
 		//call for repetion
-		string invokedRepetedMethod = "respawnClip";
 		// Invoke counts scaled time, so respawns stop while the game is paused.
-		Invoke (invokedRepetedMethod, timeForRespawnClip);
+		Invoke ("respawnClip", timeForRespawnClip);
 	}
 }

@@ -54,13 +54,12 @@ namespace AIBehaviorExamples
 				// Clears any pending deactivation first, so repeated lethal hits schedule only one
 				// call instead of stacking several.
 				CancelInvoke();
-				string invokeFunctionName = "deactivateTheZombie";
 				if (collider)collider.enabled = false;
 
 				if(boxCollider) boxCollider.enabled = false;
 
 				// Waits the death clip's length, or 1 second without a clip.
-				Invoke (invokeFunctionName, dieAnimationTiming);
+				Invoke ("deactivateTheZombie", dieAnimationTiming);
 
 				// The saved total is read fresh each death, e.g. 40 stored plus 5 given saves 45.
 				totalNumberOfCoins = PlayerPrefs.GetInt("coins", 0);
