@@ -33,12 +33,9 @@ public class ReloadManager : MonoBehaviour {
 
 		if (player) {
 		
-			Vector3 currentPosition = player.transform.position;
-			Vector3 setPosition = new Vector3 (currentPosition.x, currentPosition.y, currentPosition.z);
-
 			// The position is taken once. Clips keep spawning here even after the player moves
 			// away.
-			this.transform.position = setPosition;
+			this.transform.position = player.transform.position;
 
 		}
 

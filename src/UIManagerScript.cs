@@ -146,11 +146,9 @@ public class UIManagerScript : MonoBehaviour {
 
 		//checking playerhealth
 		if (playerHealthScript && PlayerHealthBar) {
-			float setHealth = playerHealthScript.CurrentHealth;
-
 			// The raw CurrentHealth goes straight into the slider, so the slider's min and max
 			// must match the player's health scale.
-			PlayerHealthBar.value = setHealth;
+			PlayerHealthBar.value = playerHealthScript.CurrentHealth;
 		}
 	
 	}
