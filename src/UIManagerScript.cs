@@ -410,29 +410,28 @@ public class UIManagerScript : MonoBehaviour {
 		CancelInvoke ();
 
 		// Restores unit scale on every gun found, 1.5 s of running time after resume.
-		Vector3 setScaleVector = new Vector3 (1f, 1f, 1f);
 		if (pistol) {
-			pistol.transform.localScale = setScaleVector;
+			pistol.transform.localScale = Vector3.one;
 
 		}
 
 		if (revolver) {
-			revolver.transform.localScale = setScaleVector;
+			revolver.transform.localScale = Vector3.one;
 
 		}
 
 		if (mechineGun) {
-			mechineGun.transform.localScale = setScaleVector;
+			mechineGun.transform.localScale = Vector3.one;
 
 		}
 
 		if (assaultRifle) {
-			assaultRifle.transform.localScale = setScaleVector;
+			assaultRifle.transform.localScale = Vector3.one;
 
 		}
 
 		if (sniperRifle) {
-			sniperRifle.transform.localScale = setScaleVector;
+			sniperRifle.transform.localScale = Vector3.one;
 
 		}
 

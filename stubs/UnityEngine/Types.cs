@@ -3,6 +3,8 @@
 namespace UnityEngine {
 
 	public struct Vector3 {
+		public static readonly Vector3 one = new Vector3 (1f, 1f, 1f);
+
 		public float x, y, z;
 
 		public Vector3 (float x, float y, float z) {
